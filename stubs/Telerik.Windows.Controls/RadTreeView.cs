@@ -60,7 +60,7 @@ namespace Telerik.Windows.Controls
             return new RadTreeViewItem();
         }
 
-        private static RadTreeViewItem FindContainer(ItemsControl parent, object item)
+        internal static RadTreeViewItem FindContainer(ItemsControl parent, object item)
         {
             RadTreeViewItem container = parent.ItemContainerGenerator.ContainerFromItem(item) as RadTreeViewItem;
             for (int i = 0; container == null && i < parent.Items.Count; i++)
@@ -203,8 +203,8 @@ namespace Telerik.Windows.Controls
             RadTreeView tree = item.ParentTree;
             if (!(bool)value && item.IsExpanded && tree != null && tree.SelectedItem != null)
             {
-                RadTreeViewItem selected = tree.ContainerFromItemRecursive(tree.SelectedItem);
-                if (selected != null && selected != item && selected.IsDescendantOf(item) && !item.TrySelect())
+                RadTreeViewItem selected = RadTreeView.FindContainer(item, tree.SelectedItem);
+                if (selected != null && !item.TrySelect())
                 {
                     selected.SetCurrentValue(TreeViewItem.IsSelectedProperty, false);
                 }
