@@ -59,7 +59,7 @@ namespace WpfApplication1
         //Preview the selection
         private void RadTreeView_PreviewSelected(object sender, Telerik.Windows.RadRoutedEventArgs e)
         {
-            DataItem dataItem = e.OriginalSource as DataItem;
+            DataItem dataItem = (e.OriginalSource as RadTreeViewItem).Item as DataItem;
             // Marking the event handled cancels the selection, so items whose IsSelectable is
             // false can never be selected.
             e.Handled = !dataItem.IsSelectable;

@@ -32,7 +32,7 @@ namespace Telerik.Windows.Controls
         public static readonly RoutedEvent LoadOnDemandEvent = EventManager.RegisterRoutedEvent(
             "LoadOnDemand", RoutingStrategy.Bubble, typeof(RadRoutedEventHandler), typeof(RadTreeView));
 
-        // Raised before an item is selected, with the data item as OriginalSource; marking it
+        // Raised before an item is selected, with its container as OriginalSource; marking it
         // handled cancels the selection.
         public event RadRoutedEventHandler PreviewSelected
         {
@@ -188,7 +188,7 @@ namespace Telerik.Windows.Controls
             RadTreeViewItem item = (RadTreeViewItem)d;
             if ((bool)value && !item.IsSelected)
             {
-                RadRoutedEventArgs args = new RadRoutedEventArgs(RadTreeView.PreviewSelectedEvent, item.Item);
+                RadRoutedEventArgs args = new RadRoutedEventArgs(RadTreeView.PreviewSelectedEvent, item);
                 item.RaiseEvent(args);
                 return !args.Handled;
             }
