@@ -9,7 +9,7 @@ namespace WpfApplication1
         [DebuggerNonUserCode()]
         public void InitializeComponent()
         {
-            this.StartupUri = new System.Uri("MainWindow.xaml", System.UriKind.Relative);
+            this.StartupUri = new Uri("MainWindow.xaml", UriKind.Relative);
         }
 
         [DebuggerNonUserCode()]
@@ -18,7 +18,7 @@ namespace WpfApplication1
         {
             // WPF needs an STA thread. InitializeComponent sets the startup window before Run
             // starts the message loop.
-            WpfApplication1.App app = new WpfApplication1.App();
+            App app = new App();
             app.InitializeComponent();
             app.Run();
         }
