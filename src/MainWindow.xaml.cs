@@ -85,8 +85,7 @@ namespace WpfApplication1
             {
                 // Even indices are unselectable and odd ones selectable: Item 0, 2, 4, 6 and 8 are
                 // blocked, and Item 1, 3, 5, 7 and 9 can be chosen.
-                var item = new DataItem() { DisplayName = string.Format("Item {0} [Selectable : {1}]", i, (i % 2 == 0) ? false : true), IsSelectable = (i % 2 == 0) ? false : true };
-                    items.Add(item);
+                items.Add(new DataItem() { DisplayName = string.Format("Item {0} [Selectable : {1}]", i, i % 2 != 0), IsSelectable = i % 2 != 0 });
             }
 
             return items;
